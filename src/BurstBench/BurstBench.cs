@@ -34,10 +34,8 @@ namespace BurstBench
                 job.Execute();
                 double managed = timer.Elapsed.TotalMilliseconds;
 
-                return string.Format("Job: {0:0.00} ms ({1}), plain C#: {2:0.00} ms, ",
-                    burst, compiled ? "Burst" : "not Burst", managed)
-                    + string.Format("{0:0.0}x. Checksum {1:0.000}",
-                    managed / Math.Max(burst, 0.001), values[Count / 2]);
+                return string.Format("Job: {0:0.00} ms ({1}), plain C#: {2:0.00} ms, {3:0.0}x. Checksum {4:0.000}",
+                    burst, compiled ? "Burst" : "not Burst", managed, managed / Math.Max(burst, 0.001), values[Count / 2]);
             }
             finally
             {
