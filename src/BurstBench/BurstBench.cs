@@ -26,7 +26,7 @@ namespace BurstBench
                 job.Schedule().Complete();
 
                 var timer = Stopwatch.StartNew();
-                new NoiseJob { Values = values, IsBurst = isBurst }.Schedule().Complete();
+                job.Schedule().Complete();
                 double burst = timer.Elapsed.TotalMilliseconds;
                 bool compiled = isBurst[0] == 1;
 
